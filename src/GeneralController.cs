@@ -420,6 +420,7 @@ public class GeneralController : GameElements
         {
             activatingPanels(6);
             int medal_val = game.model.general.timer.currentMedals;
+            SetMedals(game.model.general.selected_level, medal_val);
             // The time is floored to whole seconds before comparison, for example 42.9s is stored
             // as 42.
             int time_val = Mathf.FloorToInt(game.model.general.timer.TimeConsumeInLevel);
@@ -462,8 +463,15 @@ public class GeneralController : GameElements
 
     }
 
+    /// <summary>
+    /// Banks the level's earned cash into the saved "Cash" total and shows both figures.
+    /// </summary>
     public void RewardCalculation(UnityEngine.UI.Text earned, UnityEngine.UI.Text total)
     {
+        int cash = Mathf.FloorToInt(game.model.level.CurrentLevelInfo.EarnedCash);
+        PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") + cash);
+        earned.text = cash.ToString();
+        total.text = PlayerPrefs.GetInt("Cash").ToString();
     }
 
 
@@ -492,7 +500,12 @@ public class GeneralController : GameElements
         }
 
         game.controller.sound.LevelComplete();
+        RewardCalculation(game.model.general.EarnedCashComplete, game.model.general.TotalCashComplete);
 
+        if (game.model.level.isLevelCompleteExtraText)
+        {
+            game.model.level.levelCompleteText.text = game.model.level.CompletedText;
+        }
 
 
         #region ConsoliAdsCode
@@ -520,6 +533,11 @@ public class GeneralController : GameElements
 
         isTimeUp = true;
         ShowRewardVideoPanel(isTimeUp); //true mean is time up .
+
+        if (game.model.general.isCalculateAwardOnFailed)
+        {
+            RewardCalculation(game.model.general.EarnedCashTimeUp, game.model.general.TotalCashTimeUp);
+        }
 
         #region ConsoliAdsCode
         if (PluginsInitialization.isPluginInitialized)
@@ -562,8 +580,8 @@ public class GeneralController : GameElements
     }
 
     /// <summary>
-    /// Reaches the fail panel only if the level is not already complete. The sound and transition
-    /// panel run either way.
+    /// Only when the level is not already complete: the fail sound and the transition panel, then
+    /// the fail panel, after the game-over delay if there is one.
     /// </summary>
     public void GameOver()
     {
@@ -571,7 +589,8 @@ public class GeneralController : GameElements
         game.model.general.isGameOver = true;
         if (!game.model.general.isLevelComplete)
         {
-
+            game.controller.sound.LevelFail();
+            activatingPanels(6);
 
             // The delay uses Invoke on scaled time, so it stalls if timeScale is 0 at that moment.
             if (game.model.level.isGameOverDelay)
@@ -584,13 +603,6 @@ public class GeneralController : GameElements
                 GameOverDelay();
             }
         }
-
-        game.controller.sound.LevelFail();
-
-
-
-        activatingPanels(6);
-
     }
 
     public void GameOverDelay()
@@ -603,6 +615,15 @@ public class GeneralController : GameElements
         // isTimeUp is false here because GameOver reset it, so the game-over reward text is shown.
         ShowRewardVideoPanel(isTimeUp); // false means game is over
         Time.timeScale = 0;
+
+        if (game.model.general.isCalculateAwardOnFailed)
+        {
+            RewardCalculation(game.model.general.EarnedCashFailed, game.model.general.TotalCashFailed);
+        }
+        if (game.model.level.isLevelFailedExtraText)
+        {
+            game.model.level.levelFailedText.text = game.model.level.FailedText;
+        }
 
         #region ConsoliAdsCode
         if (PluginsInitialization.isPluginInitialized)

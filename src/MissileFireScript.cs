@@ -46,8 +46,8 @@ public class MissileFireScript : GameElements
             GameObject Missile = Instantiate(MissilePrefab, startPosition.position, startPosition.rotation);
             // EmptyWorldSpaceObject is one shared transform. Each shot moves it, and every missile
             // holding it as targetFirst sees the new pose.
-            EmptyWorldSpaceObject.position = BikeFirstTarget.position;
-            EmptyWorldSpaceObject.rotation = BikeFirstTarget.rotation;
+            EmptyWorldSpaceObject.position = EagleFirstTarget.position;
+            EmptyWorldSpaceObject.rotation = EagleFirstTarget.rotation;
             Missile.GetComponent<DestroyMissile>().targetFirst = EmptyWorldSpaceObject;
             Missile.GetComponent<DestroyMissile>().target = target;
             Missile.GetComponent<DestroyMissile>().forceAmount = ForceAmount;

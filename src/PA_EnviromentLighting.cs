@@ -12,6 +12,7 @@ public class PA_EnviromentLighting : MonoBehaviour
     {
         RenderSettings.skybox = skybox;
         RenderSettings.ambientIntensity = brightness;
+		RenderSettings.fog = fog;
 		RenderSettings.fogColor = fogColor;
         // Recomputes ambient lighting from the new skybox, so the old ambient does not linger.
         DynamicGI.UpdateEnvironment();
