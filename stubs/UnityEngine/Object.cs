@@ -139,6 +139,7 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (value == activeField || destroyed) return;
+            if (EngineLoop.building) { activeField = value; return; }
             bool before = activeInHierarchy;
             if (!value && before) EngineLoop.Deactivate(this);
             activeField = value;
