@@ -78,6 +78,7 @@ public static class Scenes
         var s = go.AddComponent<SphereCollider>();
         s.radius = radius;
         s.isTrigger = trigger;
+        if (trigger) go.layer = 2; // Ignore Raycast: the aim lines pass triggers
         return s;
     }
 
@@ -257,6 +258,7 @@ public static class Scenes
         GameObject enemyBullet = Make("EnemyBullet", prefabs);
         enemyBullet.AddComponent<DestroyEnemyBullets>().SparkPrefab = spark;
         Sphere(enemyBullet, 0.2f);
+        foreach (GameObject shot in new[] { playerBullet, eagleBullet, missile, enemyBullet }) shot.layer = 2;
         GameObject car = Make("Car", prefabs);
         car.tag = "traffic";
         Sphere(car, 1f);
@@ -486,6 +488,8 @@ public static class Scenes
 
         GameObject bridge = Make("Bridge", level.transform, 5, 0, 30, false);
         GameObject roadblock = Make("Roadblock", level.transform, 0, 0, 25);
+        Sphere(roadblock, 1f);
+        Transform customPosition = Make("CustomVehiclePosition", level.transform, 0, 1, 5).transform;
         GameObject helicopter = Make("Helicopter", level.transform, 0, 10, 20, false);
         for (int c = 0; c < 2; c++)
         {
@@ -498,7 +502,7 @@ public static class Scenes
             info.isActivationDeactivationDelay = true;
             info.delayTime = 1f;
             info.TempActivationObjects = c == 0 ? new[] { helicopter } : new GameObject[0];
-            info.CustomVehiclePosition = Make("CustomVehiclePosition", point.transform, 0, 3, 0).transform;
+            info.CustomVehiclePosition = customPosition;
             if (c == 0)
             {
                 info.isDisplayBox = true;

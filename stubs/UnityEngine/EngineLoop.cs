@@ -20,6 +20,8 @@ namespace UnityEngine
         static readonly List<PendingDestroy> toDestroy = new List<PendingDestroy>();
         static readonly Dictionary<Type, Component> found = new Dictionary<Type, Component>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        /// Frames of 1/60 s add up with float error; a wait this close to its end counts as done.
+        const float Epsilon = 1e-4f;
         internal static bool building;
         internal static string sceneName = "";
         static string pendingScene;
@@ -59,17 +61,17 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in live)
                 if (!mb.started && Running(mb)) { mb.started = true; Call(mb, "Start"); }
             foreach (MonoBehaviour mb in live) if (mb.started && Running(mb)) Call(mb, "Update");
-            foreach (Invocation inv in invokes.Where(i => i.due <= Time.time).ToList())
+            foreach (Invocation inv in invokes.Where(i => i.due <= Time.time + Epsilon).ToList())
             {
                 invokes.Remove(inv);
                 if (inv.owner) Call(inv.owner, inv.method);
             }
             foreach (Coroutine co in coroutines.ToList())
-                if (!co.done && co.resumeFrame <= Time.frameCount && co.resumeAt <= Time.time) Advance(co);
+                if (!co.done && co.resumeFrame <= Time.frameCount && co.resumeAt <= Time.time + Epsilon) Advance(co);
             coroutines.RemoveAll(c => c.done);
             Physics.Step();
             foreach (MonoBehaviour mb in Behaviours().ToList()) if (mb.started && Running(mb)) Call(mb, "LateUpdate");
-            foreach (PendingDestroy d in toDestroy.Where(d => d.due <= Time.time).ToList())
+            foreach (PendingDestroy d in toDestroy.Where(d => d.due <= Time.time + Epsilon).ToList())
             {
                 toDestroy.Remove(d);
                 DestroyNow(d.target);

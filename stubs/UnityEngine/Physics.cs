@@ -72,6 +72,9 @@ namespace UnityEngine
             return false;
         }
 
+        /// Every layer but 2, Ignore Raycast.
+        public const int DefaultRaycastLayers = ~(1 << 2);
+
         internal static void Clear() { touching.Clear(); }
 
         internal static void Step()
@@ -158,7 +161,7 @@ namespace UnityEngine
 
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo)
         {
-            List<RaycastHit> hits = Cast(start, end - start, Vector3.Distance(start, end), -1);
+            List<RaycastHit> hits = Cast(start, end - start, Vector3.Distance(start, end), DefaultRaycastLayers);
             hitInfo = hits.FirstOrDefault();
             return hits.Count > 0;
         }
