@@ -163,7 +163,6 @@ public class JobTests : Play
         Assert.True(Shown("Bike") && !Shown("Eagle"));
         Assert.Equal(0f, Obj("Bike").transform.position.magnitude, 3);
         Assert.Equal(new[] { true, false, false }, new[] { "Level0", "Level1", "Level9" }.Select(Shown).ToArray());
-        Transform level = Obj("Level0").transform;
         Assert.True(Shown("Checkpoint0") && All("Checkpoint1").All(c => !c.activeInHierarchy));
         Assert.Equal("2", TextOf("AllEnemies"));
         Assert.Equal("0", TextOf("EnemiesKilled"));
