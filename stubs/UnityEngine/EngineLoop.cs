@@ -160,7 +160,7 @@ namespace UnityEngine
             foreach (Component c in go.components.ToList())
                 if (c is MonoBehaviour mb)
                 {
-                    foreach (Coroutine co in coroutines) if (co.owner == (object)mb) co.done = true;
+                    StopCoroutines(mb);
                     if (mb.enabled) Call(mb, "OnDisable");
                 }
         }
@@ -201,7 +201,12 @@ namespace UnityEngine
             if (c is MonoBehaviour mb && mb.awoken) Call(mb, "OnDestroy");
             c.destroyed = true;
             invokes.RemoveAll(i => i.owner == (object)c);
-            foreach (Coroutine co in coroutines) if (co.owner == (object)c) co.done = true;
+            if (c is MonoBehaviour owner) StopCoroutines(owner);
+        }
+
+        static void StopCoroutines(MonoBehaviour owner)
+        {
+            foreach (Coroutine co in coroutines) if (co.owner == (object)owner) co.done = true;
         }
 
         internal static T Find<T>() where T : Object
