@@ -26,6 +26,8 @@ public static class Program
     public static void Begin()
     {
         Scenes.Register();
+        MiniGunScript.GunBulletsFired -= printHit;
+        MiniGunScript.GunBulletsFired += printHit;
         EngineLoop.Reset();
         SceneManager.LoadScene("MainMenu");
         EngineLoop.Run(1f);
@@ -51,8 +53,6 @@ public static class Program
         string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
         string arg = words.Length > 1 ? words[1].Trim() : "";
-        MiniGunScript.GunBulletsFired -= printHit;
-        MiniGunScript.GunBulletsFired += printHit;
         try
         {
             switch (words[0])

@@ -126,21 +126,14 @@ public static class Scenes
         var menu = Make("MainMenu").AddComponent<MainMenu>();
         Transform canvas = Ui("Canvas", null).transform;
         Transform main = Ui("Menu", canvas).transform, settings = Ui("Settings", canvas).transform, exit = Ui("Exit", canvas).transform;
-        foreach (string b in new[] { "Play", "RateUs", "MoreApp", "Game1", "Game2", "Game3", "Settings", "Exit", "RemoveAds" })
+        var buttons = new[]
         {
-            string name = b;
-            Btn(name, main, () => menu.BtnEvents(name));
-        }
-        foreach (string b in new[] { "Steering", "Tilt", "Buttons", "Sounds", "Music", "Cross" })
-        {
-            string name = b;
-            Btn(name, settings, () => menu.BtnEvents(name));
-        }
-        foreach (string b in new[] { "Yes", "No" })
-        {
-            string name = b;
-            Btn(name, exit, () => menu.BtnEvents(name));
-        }
+            (main, new[] { "Play", "RateUs", "MoreApp", "Game1", "Game2", "Game3", "Settings", "Exit", "RemoveAds" }),
+            (settings, new[] { "Steering", "Tilt", "Buttons", "Sounds", "Music", "Cross" }),
+            (exit, new[] { "Yes", "No" }),
+        };
+        foreach (var (panel, names) in buttons)
+            foreach (string name in names) Btn(name, panel, () => menu.BtnEvents(name));
         GameIcons(Icons(exit));
         menu.panels = new[] { main.gameObject, settings.gameObject, exit.gameObject };
         menu.steeringControls = new[] { settings.GetChild(0).gameObject, settings.GetChild(1).gameObject };
