@@ -20,25 +20,13 @@ public class RuleTests : Play
     }
 
     [Fact]
-    public void BestTimeIsKeptOnlyWhenBetter()
+    public void BestTimeAndMedalsAreKeptOnlyWhenBetter()
     {
-        Complete(0, 42.9f);
-        Assert.Equal(42, PlayerPrefs.GetInt("Time0"));
-        Complete(0, 50);
-        Assert.Equal(42, PlayerPrefs.GetInt("Time0"));
-        Complete(0, 30);
-        Assert.Equal(30, PlayerPrefs.GetInt("Time0"));
-    }
-
-    [Fact]
-    public void MedalsFollowTheDeductionTimesAndOnlyImprove()
-    {
-        Complete(0, 61);
-        Assert.Equal(2, PlayerPrefs.GetInt("Star0"));
-        Complete(0, 91);
-        Assert.Equal(2, PlayerPrefs.GetInt("Star0"));
-        Complete(0, 59);
-        Assert.Equal(3, PlayerPrefs.GetInt("Star0"));
+        foreach (var (seconds, time, medals) in new[] { (61f, 61, 2), (91f, 61, 2), (59f, 59, 3), (42.9f, 42, 3), (50f, 42, 3) })
+        {
+            Complete(0, seconds);
+            Assert.Equal((time, medals), (PlayerPrefs.GetInt("Time0"), PlayerPrefs.GetInt("Star0")));
+        }
         Do("scene LevelSelection");
         Assert.True(Child(Obj("Medals0"), "3Medals").gameObject.activeSelf);
     }
