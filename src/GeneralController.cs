@@ -54,8 +54,8 @@ public class GeneralController : GameElements
         }
     }
     /// <summary>
-    /// Grants the reward, then resumes play: hides the reward panel, restores timeScale to 1 and
-    /// returns to the gameplay panel.
+    /// Grants the reward, then resumes play: hides the reward panel, restores timeScale to 1,
+    /// returns to the gameplay panel and its music.
     /// </summary>
     public void GiveReward()
     {
@@ -75,6 +75,7 @@ public class GeneralController : GameElements
         ClosePanels(game.model.general.RewardVideoPanel);
         Time.timeScale = 1;
         activatingPanels(0);
+        game.controller.sound.GamePlay();
 
         // Auto-fire is stopped on the launcher matching the current form, eagle or bike.
         if (game.model.transformation.isBiketoEagle)
@@ -464,11 +465,13 @@ public class GeneralController : GameElements
     }
 
     /// <summary>
-    /// Banks the level's earned cash into the saved "Cash" total and shows both figures.
+    /// Banks the cash earned since the last banking into the saved "Cash" total, clears it so it
+    /// is banked once, and shows both figures.
     /// </summary>
     public void RewardCalculation(UnityEngine.UI.Text earned, UnityEngine.UI.Text total)
     {
         int cash = Mathf.FloorToInt(game.model.level.CurrentLevelInfo.EarnedCash);
+        game.model.level.CurrentLevelInfo.EarnedCash = 0;
         PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") + cash);
         earned.text = cash.ToString();
         total.text = PlayerPrefs.GetInt("Cash").ToString();

@@ -275,6 +275,7 @@ public class JobTests : Play
         Assert.True(Panel("Gameplay") && !Shown("BikeEffect"));
         Assert.False(Game.model.general.isGameOver);
         Assert.Equal(1, Time.timeScale);
+        Assert.True(Game.model.sounds.CameraSource.isPlaying && !Game.model.sounds.OtherSource1.mute && !Game.model.sounds.LevelsSource.isPlaying);
     }
 
     [Fact]

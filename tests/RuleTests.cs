@@ -97,6 +97,10 @@ public class RuleTests : Play
         Assert.Equal(100, PlayerPrefs.GetInt("Cash"));
         Assert.Equal("100", TextOf("EarnedCashTimeUp"));
         Assert.Equal("100", TextOf("TotalCashTimeUp"));
+        Do("click WatchVideo");
+        Game.controller.general.TimesUp();
+        Assert.Equal(100, PlayerPrefs.GetInt("Cash"));
+        Assert.Equal("0", TextOf("EarnedCashTimeUp"));
 
         Do("scene GamePlay", "click Ok", "wait 0.6");
         Game.model.level.CurrentLevelInfo.EarnedCash = 40;
