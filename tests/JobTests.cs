@@ -276,6 +276,15 @@ public class JobTests : Play
         Assert.False(Game.model.general.isGameOver);
         Assert.Equal(1, Time.timeScale);
         Assert.True(Game.model.sounds.CameraSource.isPlaying && !Game.model.sounds.OtherSource1.mute && !Game.model.sounds.LevelsSource.isPlaying);
+
+        Do("click Pause", "click Home");
+        StartLevel(1);
+        Do(Drive(32));
+        Until(() => Panel("GameOver"));
+        Do("click WatchVideo");
+        float y = Obj("Eagle").transform.position.y;
+        Do(Drive(-12));
+        Assert.Equal(y, Obj("Eagle").transform.position.y, 3);
     }
 
     [Fact]

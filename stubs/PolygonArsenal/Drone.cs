@@ -2,11 +2,18 @@
 using UnityEngine;
 
 /// Remembers the drone's start pose; ResetDronePosition puts it back and stops its body.
+/// While enabled it holds the drone in the air, as a flight controller does: it clears its
+/// Rigidbody's velocity each frame and moves nothing else (PlayerController moves the eagle).
 public class PA_DroneController : MonoBehaviour
 {
     Vector3 startPosition;
     Quaternion startRotation;
     void Start() { startPosition = transform.position; startRotation = transform.rotation; }
+    void Update()
+    {
+        Rigidbody body = GetComponent<Rigidbody>();
+        if (body != null) body.velocity = Vector3.zero;
+    }
     public void ResetDronePosition()
     {
         transform.position = startPosition;
