@@ -482,11 +482,11 @@ public static class Scenes
         GameObject bridge = Make("Bridge", level.transform, 5, 0, 30, false);
         GameObject roadblock = Make("Roadblock", level.transform, 0, 0, 25);
         Sphere(roadblock, 1f);
-        Transform customPosition = Make("CustomVehiclePosition", level.transform, 0, 1, 5).transform;
+        Transform customPosition = Make("CustomVehiclePosition", level.transform, 0, 1, 20).transform;
         GameObject helicopter = Make("Helicopter", level.transform, 0, 10, 20, false);
         for (int c = 0; c < 2; c++)
         {
-            GameObject point = Make("Checkpoint" + c, view.Destinations, 0, 0, c == 0 ? 20 : 60);
+            GameObject point = Make("Checkpoint" + c, view.Destinations, 0, 0, c == 0 ? 20 : 60, c == 0);
             var info = point.AddComponent<DestinationInfo>();
             point.AddComponent<LevelCompleteTrigger>();
             Sphere(point, 2f, true);

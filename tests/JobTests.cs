@@ -210,10 +210,12 @@ public class JobTests : Play
 
         Do("click Pause", "click Home");
         StartLevel(3);
-        Assert.True(Shown("Eagle"));
+        Assert.True(Shown("Bike") && !Shown("Eagle") && !Shown("Checkpoint1"));
         Do(Drive(18));
-        Assert.True(Shown("Checkpoint1"));
-        Assert.InRange(Obj("Eagle").transform.position.z, 5f, 6.5f);
+        Assert.True(Shown("Checkpoint1") && Shown("Eagle") && !Shown("Bike"));
+        Assert.InRange(Obj("Eagle").transform.position.z, 20f, 21.5f);
+        Do("wait 1.1");
+        Assert.True(Shown("EagleControls") && Camera.main.GetComponent<PA_DroneCamera>().enabled);
     }
 
     [Fact]
