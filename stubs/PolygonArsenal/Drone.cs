@@ -9,15 +9,15 @@ public class PA_DroneController : MonoBehaviour
     Vector3 startPosition;
     Quaternion startRotation;
     void Start() { startPosition = transform.position; startRotation = transform.rotation; }
-    void Update()
-    {
-        Rigidbody body = GetComponent<Rigidbody>();
-        if (body != null) body.velocity = Vector3.zero;
-    }
+    void Update() { StopBody(); }
     public void ResetDronePosition()
     {
         transform.position = startPosition;
         transform.rotation = startRotation;
+        StopBody();
+    }
+    void StopBody()
+    {
         Rigidbody body = GetComponent<Rigidbody>();
         if (body != null) body.velocity = Vector3.zero;
     }
