@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Gives each path numberOfCars looping vehicles with random prefabs.
+/// Gives each path numberOfCars looping vehicles with random prefabs, at most one per waypoint.
 /// </summary>
 public class SWTrafficSpawner : MonoBehaviour
 {
@@ -18,12 +18,12 @@ public class SWTrafficSpawner : MonoBehaviour
         foreach (PathManager pathManager in pathManagers)
         {
             List<int> tempItems = new List<int>();
-            for (int i = 0; i < numberOfCars; i++)
+            for (int i = 0; i < numberOfCars && i < pathManager.transform.childCount; i++)
             {
                 int carIndex = Random.Range(0, trafficVehicles.Length);
 
-                // Start waypoints are drawn without repeats, so each path needs at least
-                // numberOfCars child waypoints.
+                // Start waypoints are drawn without repeats, so a path gets at most one car per
+                // child waypoint.
                 int childIndex = Random.Range(0, pathManager.transform.childCount);
                 while (tempItems.Contains(childIndex))
                 {

@@ -412,6 +412,13 @@ public class JobTests : Play
         Obj("Bike").transform.position = new Vector3(-10, 0, 0);
         Do("wait 0.5");
         Assert.True(Vector3.Distance(before, car.transform.position) > 1);
+
+        SWTrafficSpawner more = UnityEngine.Object.Instantiate(Obj("Traffic")).GetComponent<SWTrafficSpawner>();
+        more.numberOfCars = 8;
+        Do("wait 0.02");
+        var added = All("Car(Clone)").Except(cars).ToList();
+        Assert.Equal(6, added.Count);
+        Assert.Equal(6, added.Select(c => c.GetComponent<SWS.splineMove>().startPoint).Distinct().Count());
     }
 
     [Fact]
