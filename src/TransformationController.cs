@@ -232,6 +232,7 @@ public class TransformationController : GameElements
         Camera.main.GetComponent<BikeCamera>().enabled = true;
         Camera.main.GetComponent<PA_DroneCamera>().enabled = false;
 
+        game.model.transformation.TransformationCamera.SetActive(false);
         game.model.level.CurrentLevelInfo.enemyLocator.GreenLocator = game.model.general.GreenLocatorBike;
         game.model.level.CurrentLevelInfo.enemyLocator.RedLocator = game.model.general.RedLocatorBike;
 

@@ -308,6 +308,7 @@ public class JobTests : Play
         Assert.Same(Game.model.general.GreenLocatorEagle, Game.model.level.CurrentLevelInfo.enemyLocator.GreenLocator);
         Assert.Contains("Signal from Eagle to Bike", Do("click Transform", "wait 1"));
         Assert.True(Shown("Bike") && Shown("BikeControls") && !Shown("Eagle"));
+        Assert.False(Obj("TransformationCamera").activeSelf);
     }
 
     [Fact]
