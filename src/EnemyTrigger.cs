@@ -21,7 +21,8 @@ public class EnemyTrigger: GameElements
 
     private void OnTriggerEnter(Collider other)
     {
-        if (other.tag =="Player")
+        // A dead enemy has left AllEnemies, so it neither shoots again nor becomes the target.
+        if (other.tag =="Player" && ec.AllEnemies.Contains(transform.parent))
         {
             transform.parent.GetComponent<EnemyAI>().StopingCoroutine();
             // The Contains check keeps the enemy from being listed twice if the trigger fires
@@ -60,7 +61,10 @@ public class EnemyTrigger: GameElements
     {
         if (other.tag == "Player")
         {
-            transform.parent.GetComponent<EnemyAI>().StartingCoroutine();
+            if (ec.AllEnemies.Contains(transform.parent))
+            {
+                transform.parent.GetComponent<EnemyAI>().StartingCoroutine();
+            }
             if (ec.CurrentEnemies.Contains(transform.parent))
             {
                 ec.CurrentEnemies.Remove(transform.parent);

@@ -392,6 +392,17 @@ public class JobTests : Play
         Do("wait 1");
         Assert.False(Obj("Enemy0").GetComponent<EnemyShooting>().ifinRange);
         Assert.True(Obj("Enemy0").transform.position.z < z - 2);
+
+        Do("click Pause", "click Home");
+        StartLevel(0);
+        Do(Drive(31));
+        EnemyHealthManager dead = Obj("Enemy0").GetComponent<EnemyHealthManager>();
+        dead.EnemyHealthBarMissile(); dead.EnemyHealthBarMissile();
+        Do(Drive(-3)); Do("wait 0.5");
+        Assert.Equal(45f, dead.transform.position.z, 3);
+        Do(Drive(3));
+        Assert.Equal(new[] { Obj("Enemy1").transform }, Game.model.level.CurrentLevelInfo.enemyLocator.CurrentEnemies);
+        Assert.False(dead.GetComponent<EnemyShooting>().ifinRange);
     }
 
     [Fact]
