@@ -101,6 +101,9 @@ public class MainMenu : MonoBehaviour
 
     void SoundVolumeSetting()
     {
+        // The saved mute states (SoundSystem, MusicSystem: 1 muted) come back with the volumes.
+        ad.mute = PlayerPrefs.GetInt("SoundSystem") == 1;
+        Camera.main.GetComponent<AudioSource>().mute = PlayerPrefs.GetInt("MusicSystem") == 1;
         if (PlayerPrefs.GetInt("StartMusicVolume") == 1)
         {
             Camera.main.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("MusicVolume");

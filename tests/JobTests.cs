@@ -51,7 +51,9 @@ public class JobTests : Play
         Assert.Equal(1, PlayerPrefs.GetInt("SoundSystem"));
         Assert.True(Obj("MainMenu").GetComponent<AudioSource>().mute);
         Assert.True(Obj("Main Camera").GetComponent<AudioSource>().mute);
-        Do("click Sounds");
+        Do("scene MainMenu");
+        Assert.True(Obj("MainMenu").GetComponent<AudioSource>().mute && Obj("Main Camera").GetComponent<AudioSource>().mute);
+        Do("click Settings", "click Sounds");
         Assert.Equal(0, PlayerPrefs.GetInt("SoundSystem"));
         Assert.False(Obj("MainMenu").GetComponent<AudioSource>().mute);
     }
