@@ -208,8 +208,8 @@ public class MiniGunScript : MonoBehaviour
             }
 
 
-            Vector3 dir = (enemies[closestIndex].transform.localPosition - transform.localPosition);
-            hits = Physics.RaycastAll(new Vector3(transform.localPosition.x, transform.localPosition.y + yOffsetForRaycast, transform.localPosition.z), dir, radius, (int)searchLayer).OrderBy(h => h.distance).ToArray();
+            Vector3 dir = (enemies[closestIndex].transform.position - transform.position);
+            hits = Physics.RaycastAll(new Vector3(transform.position.x, transform.position.y + yOffsetForRaycast, transform.position.z), dir, radius, (int)searchLayer).OrderBy(h => h.distance).ToArray();
 
             dummy = dir;
             // Aim is refused when the nearest thing along the ray is on layer 0 (Default) and is

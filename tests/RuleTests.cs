@@ -223,6 +223,9 @@ public class RuleTests : Play
         Obj("Wall").transform.position = new Vector3(5, 0, 10);
         Assert.Contains("Sight is blocked", Do("click AutoAim"));
         Assert.Equal(0f, Obj("Robot").transform.rotation.eulerAngles.y, 3);
+        Obj("Robot").transform.position = new Vector3(20, 0, 0);
+        Obj("Wall").transform.position = new Vector3(15, 0, 10);
+        Assert.Contains("Sight is blocked", Do("click AutoAim"));
         Obj("Dummy").transform.position = new Vector3(10, 0, 60);
         Assert.Contains("Enemy not in range", Do("click AutoAim"));
     }
