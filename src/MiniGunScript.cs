@@ -107,6 +107,7 @@ public class MiniGunScript : MonoBehaviour
             if (!once)
             {
                 once = true;
+                StopCoroutine("spawnEmptyBullets");
                 StartCoroutine("spawnEmptyBullets");
             }
 
@@ -172,7 +173,7 @@ public class MiniGunScript : MonoBehaviour
 
     void fireBarrel_Rotation()
     {
-        miniGun_FrontSideRotator.transform.Rotate(miniGun_FrontSideRotator.transform.rotation.x, miniGun_FrontSideRotator.transform.rotation.y, miniGun_FrontSideRotator.transform.rotation.z + Time.deltaTime * barrelRotationSpeed);
+        miniGun_FrontSideRotator.transform.Rotate(0, 0, Time.deltaTime * barrelRotationSpeed);
     }
 
     void spawnParticle(Transform obj, Vector3 pos)
