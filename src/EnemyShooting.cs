@@ -33,7 +33,7 @@ public class EnemyShooting : GameElements {
 			// At most one bullet every 0.6 s, and only while EnemyAI keeps ifinRange set.
 			if(isAllow)
 			{
-				GameObject bullet = Instantiate(EnemyBullet,startPosition.position,Quaternion.identity)as GameObject;
+				GameObject bullet = Instantiate(EnemyBullet,startPosition.position,Quaternion.identity);
 				bullet.GetComponent<DestroyEnemyBullets>().target = target;
 				bullet.GetComponent<DestroyEnemyBullets>().forceAmount = ForceAmount;
 				isAllow = false;

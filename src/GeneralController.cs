@@ -99,7 +99,7 @@ public class GeneralController : GameElements
     /// </summary>
     void LifeReward()
     {
-        Debug.Log((object)"In Life Reward Start");
+        Debug.Log("In Life Reward Start");
 
         if (game.model.transformation.isBiketoEagle)
         {
@@ -118,12 +118,12 @@ public class GeneralController : GameElements
         // Clearing isGameOver lets LevelComplete run again after the revive.
         game.model.general.isGameOver = false;
 
-        Debug.Log((object)"In Life Reward End");
+        Debug.Log("In Life Reward End");
     }
     void TimeReward()
     {
         game.model.general.timer.TimerAgain();
-                            Debug.Log((object)"In Time Reward 11111");
+                            Debug.Log("In Time Reward 11111");
     }
 
     public void WatchVideo()

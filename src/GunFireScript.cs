@@ -52,7 +52,7 @@ public class GunFireScript : GameElements
 
         if (game.model.transformation.isBiketoEagle)
         {
-            GameObject missile_temp =  Instantiate(Missile, startPosition.position, startPosition.rotation) as GameObject;
+            GameObject missile_temp =  Instantiate(Missile, startPosition.position, startPosition.rotation);
             missile_temp.GetComponent<DestroyMissile>().targetFirst = EagleFirstTarget;
             missile_temp.GetComponent<DestroyMissile>().target = target;
             missile_temp.GetComponent<DestroyMissile>().forceAmount = ForceAmount;
@@ -61,7 +61,7 @@ public class GunFireScript : GameElements
         }
         else
         {
-            GameObject missile_temp = Instantiate(Missile, startPosition.position, startPosition.rotation) as GameObject;
+            GameObject missile_temp = Instantiate(Missile, startPosition.position, startPosition.rotation);
             missile_temp.GetComponent<DestroyMissile>().target = target;
             missile_temp.GetComponent<DestroyMissile>().forceAmount = ForceAmount;
             missile_temp.GetComponent<DestroyMissile>().targetFirst = BikeFirstTarget;
@@ -119,7 +119,7 @@ public class GunFireScript : GameElements
                 // every 0.5 seconds, and AllowAgain re-opens the gate.
                 if(isAllow)
                 {
-                    GameObject bullet_temp = Instantiate(EagleBullet, startPosition.position, Quaternion.identity) as GameObject; // Instantiate bullets.....
+                    GameObject bullet_temp = Instantiate(EagleBullet, startPosition.position, Quaternion.identity); // Instantiate bullets.....
                     bullet_temp.GetComponent<DestroyEagleBullets>().target = target;
                     bullet_temp.GetComponent<DestroyEagleBullets>().forceAmount = ForceAmount;
                     bullet_temp.GetComponent<DestroyEagleBullets>().targetFirst = EagleFirstTarget;
@@ -138,7 +138,7 @@ public class GunFireScript : GameElements
             {
                 if (isAllow)
                 {
-                    GameObject bullet_temp = Instantiate(prefabBullet, startPosition.position, Quaternion.identity) as GameObject; // Instantiate bullets.....
+                    GameObject bullet_temp = Instantiate(prefabBullet, startPosition.position, Quaternion.identity); // Instantiate bullets.....
                     isAllow = false;
                     Invoke("AllowAgain", 0.5f);
                     shotEffect.SetActive(true);

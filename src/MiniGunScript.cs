@@ -210,7 +210,7 @@ public class MiniGunScript : MonoBehaviour
 
 
             Vector3 dir = (enemies[closestIndex].transform.position - transform.position);
-            hits = Physics.RaycastAll(new Vector3(transform.position.x, transform.position.y + yOffsetForRaycast, transform.position.z), dir, radius, (int)searchLayer).OrderBy(h => h.distance).ToArray();
+            hits = Physics.RaycastAll(new Vector3(transform.position.x, transform.position.y + yOffsetForRaycast, transform.position.z), dir, radius, searchLayer).OrderBy(h => h.distance).ToArray();
 
             dummy = dir;
             // Aim is refused when the nearest thing along the ray is on layer 0 (Default) and is

@@ -9,7 +9,7 @@ public class PlayerHealthManager : GameElements
     // Start is called before the first frame update
     void Start()
     {
-        game.model.general.HeathSlider.maxValue = (float)game.model.level.CurrentLevelInfo.PlayersHealth;
+        game.model.general.HeathSlider.maxValue = game.model.level.CurrentLevelInfo.PlayersHealth;
         game.model.general.HeathSlider.value = 0;
 
     }
