@@ -27,14 +27,14 @@ public class DestroyBullets : MonoBehaviour
 		{
 			collision.gameObject.GetComponent<EnemyHealthManager>().EnemyHealthBarBullets();
 			Debug.Log("Enemy Collision");
-			GameObject go = Instantiate(SparkPrefab,collision.contacts[0].point,Quaternion.identity);
+			Instantiate(SparkPrefab,collision.contacts[0].point,Quaternion.identity);
 			DestroyByTime();
 		}
 		else
 		{
 			if(collision.gameObject.tag=="traffic")
 			{
-				GameObject go = Instantiate(SparkPrefab,collision.contacts[0].point,Quaternion.identity);
+				Instantiate(SparkPrefab,collision.contacts[0].point,Quaternion.identity);
 			}
 			Debug.Log("Not an Enemy "+collision.gameObject.name);
 			DestroyByTime();

@@ -36,7 +36,7 @@ public class DestroyEagleBullets : MonoBehaviour
 			collision.gameObject.GetComponent<EnemyHealthManager>().EnemyHealthBarBullets();
 			gameObject.tag = "Waste";
 			DestroyByTime();
-			GameObject go = Instantiate(SparkPrefab, collision.contacts[0].point, Quaternion.identity);
+			Instantiate(SparkPrefab, collision.contacts[0].point, Quaternion.identity);
 		}
 		else
 		{

@@ -36,13 +36,13 @@ public class DestroyEnemyBullets : GameElements
 			Debug.Log("Player Collision");
 			game.controller.health.ReducePlayersHealth();
 			DestroyByTime();
-			GameObject go = Instantiate(SparkPrefab, collision.contacts[0].point, Quaternion.identity);
+			Instantiate(SparkPrefab, collision.contacts[0].point, Quaternion.identity);
 		}
 		else
 		{
 			if(collision.gameObject.tag=="traffic")
 			{		
-				GameObject go = Instantiate(SparkPrefab,collision.contacts[0].point,Quaternion.identity);
+				Instantiate(SparkPrefab,collision.contacts[0].point,Quaternion.identity);
 			}
 			Debug.Log("Not a Player "+collision.gameObject.name);
 

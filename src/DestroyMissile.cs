@@ -34,7 +34,7 @@ public class DestroyMissile : MonoBehaviour
 			collision.gameObject.GetComponent<EnemyHealthManager>().EnemyHealthBarMissile();
 			DestroyByTime();
 			// The blast is parented to the hit object so that it follows the object.
-			GameObject go = Instantiate(MissileBlastPrefab,collision.contacts[0].point,Quaternion.identity,collision.transform);
+			Instantiate(MissileBlastPrefab,collision.contacts[0].point,Quaternion.identity,collision.transform);
 		}
 		else
 		{
@@ -58,11 +58,11 @@ public class DestroyMissile : MonoBehaviour
 			// with it.
 			if(collision.gameObject.tag!="road")
 			{
-				GameObject go = Instantiate(MissileBlastPrefab,collision.contacts[0].point,Quaternion.identity,collision.transform);
+				Instantiate(MissileBlastPrefab,collision.contacts[0].point,Quaternion.identity,collision.transform);
 			}
 			else
 			{
-				GameObject go = Instantiate(MissileBlastPrefab,collision.contacts[0].point,Quaternion.identity);
+				Instantiate(MissileBlastPrefab,collision.contacts[0].point,Quaternion.identity);
 			}
 			DestroyByTime();
 		}

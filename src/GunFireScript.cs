@@ -138,7 +138,7 @@ public class GunFireScript : GameElements
             {
                 if (isAllow)
                 {
-                    GameObject bullet_temp = Instantiate(prefabBullet, startPosition.position, Quaternion.identity); // Instantiate bullets.....
+                    Instantiate(prefabBullet, startPosition.position, Quaternion.identity); // Instantiate bullets.....
                     isAllow = false;
                     Invoke("AllowAgain", 0.5f);
                     shotEffect.SetActive(true);

@@ -139,9 +139,7 @@ public class LevelSelection : MonoBehaviour
             // "02:15".
             int minutes = Mathf.FloorToInt(PlayerPrefs.GetInt("Time" + i) / 60F);
             int seconds = Mathf.FloorToInt(PlayerPrefs.GetInt("Time" + i) - minutes * 60);
-            string val2 = string.Format("{00:00}:{01:00}", minutes, seconds);
-
-            timmer[i].text = val2.ToString();
+            timmer[i].text = string.Format("{00:00}:{01:00}", minutes, seconds);
 
         }
     }
@@ -154,9 +152,7 @@ public class LevelSelection : MonoBehaviour
             {
                 int minutes = Mathf.FloorToInt(PlayerPrefs.GetInt("Time" + i) / 60F);
                 int seconds = Mathf.FloorToInt(PlayerPrefs.GetInt("Time" + i) - minutes * 60);
-                string val2 = string.Format("{00:00}:{01:00}", minutes, seconds);
-
-                CurrentLevelBestTime.text = val2.ToString();
+                CurrentLevelBestTime.text = string.Format("{00:00}:{01:00}", minutes, seconds);
             }
         }
     }

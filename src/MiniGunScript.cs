@@ -55,7 +55,6 @@ public class MiniGunScript : MonoBehaviour
     private void Start()
     {
         pst = bulletTracer.GetComponent<ParticleSystem>();
-        ParticleSystem.EmissionModule pstEm = pst.emission;
     }
 
     IEnumerator scanTarget()
@@ -111,8 +110,6 @@ public class MiniGunScript : MonoBehaviour
                 StartCoroutine("spawnEmptyBullets");
             }
 
-            ParticleSystem.EmissionModule pstEm = pst.emission;
-
         }
         else if (!gunStartFiring)
         {
@@ -121,7 +118,6 @@ public class MiniGunScript : MonoBehaviour
             firing = false;
             stopping = true;
             miniGun_FrontSideRotator.transform.GetChild(0).GetComponent<MeshRenderer>().enabled = false;
-            ParticleSystem.EmissionModule pstEm = pst.emission;
         }
 
 

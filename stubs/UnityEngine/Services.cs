@@ -108,11 +108,7 @@ namespace UnityEngine
         public Material material;
     }
 
-    public class ParticleSystem : Component
-    {
-        public struct EmissionModule { public bool enabled; }
-        public EmissionModule emission;
-    }
+    public class ParticleSystem : Component { }
 
     public static class RenderSettings
     {
