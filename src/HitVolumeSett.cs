@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class HitVolumeSett : GameElements
 {
-    public HitVolumeSett()
-    { 
-
-    }
     void OnEnable()
     {
         // If no volume has ever been saved, GetFloat returns 0 and the source is silent.
