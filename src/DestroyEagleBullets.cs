@@ -15,11 +15,11 @@ public class DestroyEagleBullets : MonoBehaviour
 		set
 		{
 			_targetFirst = value;
-			temp = _targetFirst;
+			currentTarget = _targetFirst;
 		}
 	}
 	public GameObject SparkPrefab;
-	Transform temp;
+	Transform currentTarget;
 	public float forceAmount = 100;
 	void OnEnable()
 	{
@@ -54,10 +54,10 @@ public class DestroyEagleBullets : MonoBehaviour
 		yield return new WaitForSeconds(0.05f);
 		if(Vector3.Distance(transform.position,targetFirst.position) < 1)
 		{
-			temp = target;
+			currentTarget = target;
 		}
-		transform.position = Vector3.MoveTowards(transform.position,temp.position,forceAmount*Time.deltaTime);
-		transform.LookAt(temp);
+		transform.position = Vector3.MoveTowards(transform.position,currentTarget.position,forceAmount*Time.deltaTime);
+		transform.LookAt(currentTarget);
 		StartCoroutine("MoveBullet");
 	}
 	

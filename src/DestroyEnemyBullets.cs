@@ -14,11 +14,11 @@ public class DestroyEnemyBullets : GameElements
 		set
 		{
 			_targetFirst = value;
-			temp = _targetFirst;
+			currentTarget = _targetFirst;
 		}
 	}
 	public GameObject SparkPrefab;
-	Transform temp;
+	Transform currentTarget;
 	/// <summary>
 	/// EnemyShooting overwrites this value with its own ForceAmount when it fires.
 	/// </summary>
@@ -58,9 +58,9 @@ public class DestroyEnemyBullets : GameElements
 	IEnumerator MoveBullet()
 	{
 		yield return new WaitForSeconds(0.05f);
-		temp = target;
-		transform.position = Vector3.MoveTowards(transform.position,temp.position,forceAmount*Time.deltaTime);
-		transform.LookAt(temp);
+		currentTarget = target;
+		transform.position = Vector3.MoveTowards(transform.position,currentTarget.position,forceAmount*Time.deltaTime);
+		transform.LookAt(currentTarget);
 		StartCoroutine("MoveBullet");
 	}
 

@@ -14,11 +14,11 @@ public class DestroyMissile : MonoBehaviour
 		set
 		{
 			_targetFirst = value;
-			temp = _targetFirst;
+			currentTarget = _targetFirst;
 		}
 	}
 	public GameObject MissileBlastPrefab;
-	Transform temp;
+	Transform currentTarget;
 	public float forceAmount = 100;
 	void OnEnable()
 	{
@@ -82,10 +82,10 @@ public class DestroyMissile : MonoBehaviour
 		yield return new WaitForSeconds(0.05f);
 		if(Vector3.Distance(transform.position,targetFirst.position) < 1)
 		{
-			temp = target;
+			currentTarget = target;
 		}
-		transform.position = Vector3.MoveTowards(transform.position,temp.position,forceAmount*Time.deltaTime);
-		transform.LookAt(temp);
+		transform.position = Vector3.MoveTowards(transform.position,currentTarget.position,forceAmount*Time.deltaTime);
+		transform.LookAt(currentTarget);
 		StartCoroutine("MoveMissile");
 	}
 	

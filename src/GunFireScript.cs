@@ -72,9 +72,9 @@ public class GunFireScript : GameElements
     /// Pressing the button picks the target once, at press time. The bike always fires at GunRange;
     /// only the eagle locks onto the current enemy.
     /// </summary>
-    public void fireButton_State(bool temp)
+    public void fireButton_State(bool pressed)
     {
-        if(temp)
+        if(pressed)
         {
             gunStartFiring = true;
             if(game.model.transformation.isBiketoEagle)

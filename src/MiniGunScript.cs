@@ -147,9 +147,9 @@ public class MiniGunScript : MonoBehaviour
 
     }
 
-    public void fireButton_State(bool temp)
+    public void fireButton_State(bool pressed)
     {
-        if (temp)
+        if (pressed)
         {
             gunStartFiring = true;
         }
