@@ -9,7 +9,7 @@ public class EnemyHealthManager : GameElements {
 	public Transform healthBar;
 	public GameObject BlastEffect;
 
-	EnemyLocator ec;
+	EnemyLocator enemyLocator;
 	public GameObject AutoAimObject;
 	bool isDead;
 
@@ -17,7 +17,7 @@ public class EnemyHealthManager : GameElements {
 	{
 		healthBar.transform.localScale = new Vector3(1,1,1);
 		// The parent must carry EnemyLocator, which holds the enemy lists.
-		ec = transform.parent.GetComponent<EnemyLocator>();
+		enemyLocator = transform.parent.GetComponent<EnemyLocator>();
 	}
 
 	public void EnemyHealthBarBullets()
@@ -48,13 +48,13 @@ public class EnemyHealthManager : GameElements {
 			Debug.Log("Enemy Died");
 
 			// Contains guards keep later hits on a dead enemy from failing the removal.
-			if(ec.AllEnemies.Contains(transform))
+			if(enemyLocator.AllEnemies.Contains(transform))
 			{
-				ec.AllEnemies.Remove(transform);
+				enemyLocator.AllEnemies.Remove(transform);
 			}
-			if(ec.CurrentEnemies.Contains(transform))
+			if(enemyLocator.CurrentEnemies.Contains(transform))
 			{
-				ec.CurrentEnemies.Remove(transform);
+				enemyLocator.CurrentEnemies.Remove(transform);
 			}
 			BlastEffect.SetActive(true);
 			GetComponent<EnemyAI>().StopingBoth();
@@ -72,7 +72,7 @@ public class EnemyHealthManager : GameElements {
 		{
 			if(game.model.level.CurrentLevelInfo.is2ndLocation)
 			{
-				if(ec.AllEnemies.Count == game.model.level.CurrentLevelInfo.EnemyRemainingRange)
+				if(enemyLocator.AllEnemies.Count == game.model.level.CurrentLevelInfo.EnemyRemainingRange)
 				{
 					game.controller.level.ActivateNextDestinationPoint();
 				}
@@ -84,7 +84,7 @@ public class EnemyHealthManager : GameElements {
 	public void CheckRemainingEnemies()
 	{
 		// The level completes once, when no enemies remain and it is not already complete.
-		if(ec.AllEnemies.Count < 1 && !game.model.general.isLevelComplete)
+		if(enemyLocator.AllEnemies.Count < 1 && !game.model.general.isLevelComplete)
 		{
 			Debug.Log("Level Complete");
 			game.controller.general.LevelComplete();

@@ -7,11 +7,11 @@ using UnityEngine;
 /// </summary>
 public class EnemyTrigger: GameElements
 {
-    private EnemyLocator ec;
+    private EnemyLocator enemyLocator;
 
     private void Start()                                        
     {
-        ec = transform.parent.parent.GetComponent<EnemyLocator>();
+        enemyLocator = transform.parent.parent.GetComponent<EnemyLocator>();
     }
 
     void Update()
@@ -22,17 +22,17 @@ public class EnemyTrigger: GameElements
     private void OnTriggerEnter(Collider other)
     {
         // A dead enemy has left AllEnemies, so it neither shoots again nor becomes the target.
-        if (other.tag =="Player" && ec.AllEnemies.Contains(transform.parent))
+        if (other.tag =="Player" && enemyLocator.AllEnemies.Contains(transform.parent))
         {
             transform.parent.GetComponent<EnemyAI>().StopingCoroutine();
             // The Contains check keeps the enemy from being listed twice if the trigger fires
             // again.
-            if (!ec.CurrentEnemies.Contains(transform.parent))
+            if (!enemyLocator.CurrentEnemies.Contains(transform.parent))
             {
-                ec.CurrentEnemies.Add(transform.parent);
+                enemyLocator.CurrentEnemies.Add(transform.parent);
                 // The target is always the oldest enemy in range (index 0), not the one just
                 // entered.
-                game.model.level.CurrentLevelInfo.CurrentEnemyTarget = ec.CurrentEnemies[0];
+                game.model.level.CurrentLevelInfo.CurrentEnemyTarget = enemyLocator.CurrentEnemies[0];
                 AutoAimSetup();
             }
         }
@@ -44,15 +44,15 @@ public class EnemyTrigger: GameElements
     /// </summary>
     private void AutoAimSetup()
     {
-        for(int i=0; i < ec.AllEnemies.Count; i++)
+        for(int i=0; i < enemyLocator.AllEnemies.Count; i++)
         {
-            if(ec.CurrentEnemies.Count>0)
+            if(enemyLocator.CurrentEnemies.Count>0)
             {
-                ec.AllEnemies[i].GetComponent<EnemyHealthManager>().AutoAimObject.SetActive(i==ec.AllEnemies.IndexOf(ec.CurrentEnemies[0]));
+                enemyLocator.AllEnemies[i].GetComponent<EnemyHealthManager>().AutoAimObject.SetActive(i==enemyLocator.AllEnemies.IndexOf(enemyLocator.CurrentEnemies[0]));
             }
             else
             {
-                ec.AllEnemies[i].GetComponent<EnemyHealthManager>().AutoAimObject.SetActive(false);
+                enemyLocator.AllEnemies[i].GetComponent<EnemyHealthManager>().AutoAimObject.SetActive(false);
             }
         }
     }
@@ -61,23 +61,23 @@ public class EnemyTrigger: GameElements
     {
         if (other.tag == "Player")
         {
-            if (ec.AllEnemies.Contains(transform.parent))
+            if (enemyLocator.AllEnemies.Contains(transform.parent))
             {
                 transform.parent.GetComponent<EnemyAI>().StartingCoroutine();
             }
-            if (ec.CurrentEnemies.Contains(transform.parent))
+            if (enemyLocator.CurrentEnemies.Contains(transform.parent))
             {
-                ec.CurrentEnemies.Remove(transform.parent);
+                enemyLocator.CurrentEnemies.Remove(transform.parent);
             }
 
-            if(ec.CurrentEnemies.Count < 1)
+            if(enemyLocator.CurrentEnemies.Count < 1)
             {
                 game.model.level.CurrentLevelInfo.CurrentEnemyTarget = null;
                 AutoAimSetup();
             }
             else
             {
-                game.model.level.CurrentLevelInfo.CurrentEnemyTarget = ec.CurrentEnemies[0];
+                game.model.level.CurrentLevelInfo.CurrentEnemyTarget = enemyLocator.CurrentEnemies[0];
                 AutoAimSetup();
             }
         }
@@ -89,12 +89,12 @@ public class EnemyTrigger: GameElements
     /// </summary>
     void OnDisable()
     {
-        if(ec.CurrentEnemies.Contains(transform.parent))
+        if(enemyLocator.CurrentEnemies.Contains(transform.parent))
         {
-            ec.CurrentEnemies.Remove(transform.parent);
+            enemyLocator.CurrentEnemies.Remove(transform.parent);
         }
 
-        if(ec.CurrentEnemies.Count<1)
+        if(enemyLocator.CurrentEnemies.Count<1)
         {
             if(game!=null)
             {
@@ -106,7 +106,7 @@ public class EnemyTrigger: GameElements
         {
             if (game != null)
             {
-                game.model.level.CurrentLevelInfo.CurrentEnemyTarget = ec.CurrentEnemies[0];
+                game.model.level.CurrentLevelInfo.CurrentEnemyTarget = enemyLocator.CurrentEnemies[0];
             }
         }
 
