@@ -26,7 +26,6 @@ namespace UnityEngine
         internal static string sceneName = "";
         static string pendingScene;
         static int pendingFrames;
-        static AsyncOperation pendingOperation;
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 
         /// Every loaded object that is not destroyed, in creation order.
@@ -48,8 +47,8 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
             Input.Clear();
             Time.time = 0; Time.timeScale = 1; Time.frameCount = 0;
-            pendingScene = null; pendingOperation = null; sceneName = "";
-            Application.lastURL = null; Application.quitRequested = false;
+            pendingScene = null; sceneName = "";
+            Application.quitRequested = false;
         }
 
         static void Frame()
@@ -219,10 +218,10 @@ namespace UnityEngine
             return null;
         }
 
-        internal static void RequestScene(string name, int frames, AsyncOperation operation)
+        internal static void RequestScene(string name, int frames)
         {
             if (!scenes.ContainsKey(name)) throw new ArgumentException("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
-            pendingScene = name; pendingFrames = frames; pendingOperation = operation;
+            pendingScene = name; pendingFrames = frames;
         }
 
         static void Unload()
@@ -244,7 +243,6 @@ namespace UnityEngine
             finally { building = false; }
             foreach (GameObject go in objects.ToList())
                 if (go.transform.parent == null && go.activeInHierarchy) Activate(go);
-            if (pendingOperation != null) { pendingOperation.isDone = true; pendingOperation.progress = 1f; }
         }
     }
 }
@@ -257,12 +255,11 @@ namespace UnityEngine.SceneManagement
     {
         /// (host) Registers how a scene is built.
         public static void AddScene(string name, Action build) { EngineLoop.scenes[name] = build; }
-        public static void LoadScene(string sceneName) { EngineLoop.RequestScene(sceneName, 1, null); }
+        public static void LoadScene(string sceneName) { EngineLoop.RequestScene(sceneName, 1); }
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
-            var op = new AsyncOperation();
-            EngineLoop.RequestScene(sceneName, 2, op);
-            return op;
+            EngineLoop.RequestScene(sceneName, 2);
+            return new AsyncOperation();
         }
         public static Scene GetActiveScene() { return new Scene { name = EngineLoop.sceneName }; }
     }
@@ -270,9 +267,5 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine
 {
-    public class AsyncOperation
-    {
-        public bool isDone { get; internal set; }
-        public float progress { get; internal set; }
-    }
+    public class AsyncOperation { }
 }

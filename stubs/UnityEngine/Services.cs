@@ -25,8 +25,7 @@ namespace UnityEngine
         static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
         public static int GetInt(string key) { return prefs.TryGetValue(key, out object v) && v is int i ? i : 0; }
         public static void SetInt(string key, int value) { prefs[key] = value; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
+        public static float GetFloat(string key) { return prefs.TryGetValue(key, out object v) && v is float f ? f : 0f; }
         public static void SetFloat(string key, float value) { prefs[key] = value; }
         /// (host)
         public static void DeleteAll() { prefs.Clear(); }
@@ -47,10 +46,9 @@ namespace UnityEngine
 
     public static class Application
     {
-        /// (host) The last address opened, and whether Quit was asked.
-        public static string lastURL;
+        /// (host) Whether Quit was asked.
         public static bool quitRequested;
-        public static void OpenURL(string url) { lastURL = url; Console.WriteLine("OpenURL " + url); }
+        public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
         public static void Quit()
         {
             foreach (GameObject go in new List<GameObject>(EngineLoop.objects))

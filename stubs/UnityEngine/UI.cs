@@ -31,17 +31,16 @@ namespace UnityEngine.UI
 
     public class Slider : Behaviour
     {
-        float min, max = 1f, current;
+        float max = 1f, current;
         /// (host) Fired when value changes.
         public UnityEvent onValueChanged = new UnityEvent();
-        public float minValue { get { return min; } set { min = value; this.value = current; } }
         public float maxValue { get { return max; } set { max = value; this.value = current; } }
         public float value
         {
             get { return current; }
             set
             {
-                float v = Mathf.Clamp(value, min, max);
+                float v = Mathf.Clamp(value, 0f, max);
                 if (v == current) return;
                 current = v;
                 onValueChanged.Invoke();
