@@ -38,10 +38,18 @@ public static class Program
     /// </summary>
     public static string Run(params string[] lines)
     {
+        return Captured(() => { foreach (string line in lines) Execute(line); });
+    }
+
+    /// <summary>
+    /// Runs the action and returns what it printed instead of printing it.
+    /// </summary>
+    public static string Captured(Action action)
+    {
         TextWriter console = Console.Out;
         var output = new StringWriter();
         Console.SetOut(output);
-        try { foreach (string line in lines) Execute(line); }
+        try { action(); }
         finally { Console.SetOut(console); }
         return output.ToString();
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,12 +22,7 @@ public abstract class Play
         LevelSelection.levelSelected = 0;
         VehicleSelection.selectedVehicle = 0;
         PA_DroneSelector.droneIndex = PA_DroneSelector.materialIndex = 0;
-        TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
-        try { Program.Begin(); }
-        finally { Console.SetOut(console); }
-        started = output.ToString();
+        started = Program.Captured(Program.Begin);
     }
 
     protected static string Do(params string[] lines) { return Program.Run(lines); }
